@@ -1,37 +1,28 @@
-using UnityEngine;
-using System.Collections.Generic;
-
 /// <summary>
-/// A flag saved in PlayerPrefs under its name.
+/// A flag saved in PlayerPrefs under its name, as 1 or 0 through IntUserData.
 /// </summary>
 public class BoolUserData
 {
-    private static Dictionary<string, BoolUserData> datas = new Dictionary<string, BoolUserData>();
-
-    private string name;
-    private bool defaultValue;
+    private IntUserData data;
 
     public static BoolUserData RegisterData(string name, bool defaultValue)
     {
-        if(!datas.ContainsKey(name))
-        {
-            datas[name] = new BoolUserData { name = name, defaultValue = defaultValue };
-        }
-        return datas[name];
+        IntUserData.RegisterData(name, defaultValue ? 1 : 0);
+        return FindByName(name);
     }
 
     public static BoolUserData FindByName(string name)
     {
-        return datas[name];
+        return new BoolUserData { data = IntUserData.FindByName(name) };
     }
 
     public bool GetValue()
     {
-        return PlayerPrefs.GetInt(name, defaultValue ? 1 : 0) == 1;
+        return data.GetValue() == 1;
     }
 
     public void SetValue(bool value)
     {
-        PlayerPrefs.SetInt(name, value ? 1 : 0);
+        data.SetValue(value ? 1 : 0);
     }
 }
