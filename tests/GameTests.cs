@@ -79,7 +79,9 @@ public class GameTests
         Assert.Equal(0, UserDatas.jerrycanCount.GetValue());
         Assert.Equal(0, Alpha("TimeCompletePopup"));
         Assert.InRange(GameManager.GetInstance().timeLeft, 29, 30);
-        Run("wait 30", "click TimeCompletePopup/popup/BtnYes");
+        Run("wait 30");
+        Assert.Equal(1, Alpha("TimeCompletePopup"));
+        Run("click TimeCompletePopup/popup/BtnYes");
         Assert.Equal(1, Alpha("PurchasePopup"));
         Run("click TimeCompletePopup/popup/BtnNo", "wait 1");
         Assert.Equal("score", Application.loadedLevelName);
