@@ -12,7 +12,7 @@ using UnityEngine.Advertisements;
 /// </summary>
 public class ScorePanel : MonoBehaviour
 {
-    private GameObject NewLevelUnlockedPopup;
+    private GameObject newLevelUnlockedPopup;
 
     /// <summary>
     /// Static, so it keeps counting across panel instances; an interstitial is shown only on even
@@ -26,7 +26,7 @@ public class ScorePanel : MonoBehaviour
         initStar("Star0");
         initStar("Star1");
         initStar("Star2");
-        NewLevelUnlockedPopup = GameObject.Find("NewLevelUnlockedPopup");
+        newLevelUnlockedPopup = GameObject.Find("NewLevelUnlockedPopup");
         transform.Find("btnReplay").GetComponent<Button>().onClick.AddListener(OnClickReplay);
         transform.Find("btnHome").GetComponent<Button>().onClick.AddListener(OnClickHome);
         transform.Find("btnVideo").GetComponent<Button>().onClick.AddListener(OnClickVideo);
@@ -169,7 +169,7 @@ public class ScorePanel : MonoBehaviour
                 {
                     yield return new WaitForSeconds(1.0f);
 
-                    NewLevelUnlockedPopup.GetComponent<NewLevelUnlockedPopup>().Open(levelName);
+                    newLevelUnlockedPopup.GetComponent<NewLevelUnlockedPopup>().Open(levelName);
                     newLevelUnlocked = true;
                     // The panel is hidden after the popup opens, which also stops this coroutine
                     // before the buttons below are shown again.
