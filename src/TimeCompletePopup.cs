@@ -6,12 +6,12 @@ using UnityEngine.UI;
 /// </summary>
 public class TimeCompletePopup : PopupBase
 {
-    private Text jerrycanCount;
+    private Text countField;
     private Image infinite;
 
 	void Start ()
     {
-         jerrycanCount = transform.Find("popup/countField").GetComponent<Text>();
+         countField = transform.Find("popup/countField").GetComponent<Text>();
         infinite = transform.Find("popup/infinite").GetComponent<Image>();
         transform.Find("popup/BtnYes").GetComponent<Button>().onClick.AddListener(OnClickYes);
         transform.Find("popup/BtnNo").GetComponent<Button>().onClick.AddListener(OnClickNo);
@@ -58,11 +58,11 @@ public class TimeCompletePopup : PopupBase
     {
         if(InAppPurchase.jerrycanUnlimited.IsPurchased())
         {
-            jerrycanCount.text = string.Empty;
+            countField.text = string.Empty;
             infinite.gameObject.SetActive(true);
         }else
         {
-            jerrycanCount.text = UserDatas.jerrycanCount.GetValue().ToString();
+            countField.text = UserDatas.jerrycanCount.GetValue().ToString();
             infinite.gameObject.SetActive(false);
         }
 	}
