@@ -61,8 +61,6 @@ public class PopupBase : MonoBehaviour
 
         this.GetComponent<CanvasGroup>().interactable = true;
         this.GetComponent<CanvasRenderer>().SetAlpha(1);
-
-        this.GetComponent<CanvasRenderer>();
     }
 
     private void SetAsClosed()
